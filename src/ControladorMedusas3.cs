@@ -80,7 +80,7 @@ public class ControladorMedusas3 : MonoBehaviour
         if (SeReproducio == false)
         {
             SeReproducio = true;
-            ControladorSonido.Instance.EjecutarSonido(Sonido, false);
+            ControladorSonido3.Instance.EjecutarSonido(Sonido);
         }
     }
 }

@@ -17,7 +17,7 @@ public class PuntoControl3 : MonoBehaviour
         {
             animator.SetTrigger("Activar");
             puntoControlActivado = true;
-            ControladorPuntosDeControl2.Instance.UltimoPuntoControl(gameObject); 
+            ControladorPuntosDeControl3.Instance.UltimoPuntoControl(gameObject); 
         } 
     }
 }

@@ -1,14 +1,25 @@
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Base de las pruebas: cada una empieza con el mundo del motor vacío.
+/// Base de las pruebas: cada una empieza con el mundo del motor vacío y arma en código los objetos
+/// que tendría la escena, como el arranque.
 /// </summary>
 public abstract class Prueba
 {
+    protected const int CapaSuelo = 8;
+    protected GameObject jugador;
+    protected Rigidbody2D cuerpo;
+    protected BoxCollider2D agachado;
+    protected Slider barra;
+    protected AudioSource audio;
+    protected Camera camara;
+
     protected Prueba()
     {
         Engine.Reset();
@@ -21,5 +32,165 @@ public abstract class Prueba
         GameObject objeto = new GameObject(nombre) { tag = etiqueta };
         objeto.transform.position = new Vector3(x, y, 0f);
         return objeto;
+    }
+
+    protected static BoxCollider2D Caja(GameObject objeto, float ancho = 1f, float alto = 1f, bool disparador = true, float desplazamientoY = 0f)
+    {
+        BoxCollider2D caja = objeto.AddComponent<BoxCollider2D>();
+        caja.size = new Vector2(ancho, alto);
+        caja.offset = new Vector2(0f, desplazamientoY);
+        caja.isTrigger = disparador;
+        return caja;
+    }
+
+    /// <summary>
+    /// Agrega el componente con cada clip de sonido lleno con un clip del mismo nombre que el campo.
+    /// </summary>
+    protected static T Componente<T>(GameObject objeto) where T : MonoBehaviour, new()
+    {
+        T componente = objeto.AddComponent<T>();
+        foreach (FieldInfo campo in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+        {
+            if (campo.FieldType == typeof(AudioClip))
+            {
+                campo.SetValue(componente, new AudioClip(campo.Name));
+            }
+        }
+        return componente;
+    }
+
+    protected static T Leer<T>(object objeto, string campo)
+    {
+        for (System.Type tipo = objeto.GetType(); ; tipo = tipo.BaseType)
+        {
+            FieldInfo info = tipo.GetField(campo, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            if (info != null)
+            {
+                return (T)info.GetValue(objeto);
+            }
+        }
+    }
+
+    protected static void Tocar(KeyCode tecla, int cuadros = 1)
+    {
+        Engine.Press(tecla);
+        Engine.Step(cuadros);
+        Engine.Release(tecla);
+    }
+
+    protected bool Sono(string clip) => audio.played.Exists(c => c != null && c.name == clip);
+
+    protected static GameObject Punto<T>(float x) where T : MonoBehaviour, new()
+    {
+        GameObject punto = Objeto("Punto", x);
+        Caja(punto, 0.5f, 2f);
+        punto.AddComponent<Animator>();
+        punto.AddComponent<T>();
+        return punto;
+    }
+
+    /// <summary>
+    /// Arma la cámara con el controlador de sonido, la barra de energía, el suelo, el jugador del
+    /// nivel (0 es PersonajesBase) sobre el suelo en x, y el registro de puntos de control.
+    /// </summary>
+    protected void Nivel(int numero, float x = 0f, params GameObject[] puntos)
+    {
+        GameObject objetoCamara = Objeto("Main Camera", x, 2f, "MainCamera");
+        camara = objetoCamara.AddComponent<Camera>();
+        audio = objetoCamara.AddComponent<AudioSource>();
+        if (numero == 2)
+        {
+            Componente<ControladorSonido2>(objetoCamara);
+        }
+        else if (numero == 3)
+        {
+            Componente<ControladorSonido3>(objetoCamara);
+        }
+        else
+        {
+            Componente<ControladorSonido>(objetoCamara);
+        }
+
+        GameObject objetoBarra = Objeto("Barra");
+        barra = objetoBarra.AddComponent<Slider>();
+        objetoBarra.AddComponent<Animator>();
+        objetoBarra.AddComponent<BarraEnergia>();
+
+        GameObject suelo = Objeto("Suelo", x, -2f);
+        suelo.layer = CapaSuelo;
+        Caja(suelo, 40f, 2f, false);
+
+        jugador = Objeto("Jugador", x, 0f, numero == 2 ? "PlayerNivel2" : numero == 3 ? "PlayerNivel3" : "Player");
+        cuerpo = jugador.AddComponent<Rigidbody2D>();
+        Caja(jugador, 0.8f, 1f, false, -0.5f);
+        agachado = Caja(jugador, 0.8f, 1f, false, 0.5f);
+        jugador.AddComponent<Animator>();
+        jugador.AddComponent<SpriteRenderer>();
+        MonoBehaviour movimiento = numero switch
+        {
+            0 => Componente<PersonajesBase>(jugador),
+            1 => Componente<Adela1>(jugador),
+            2 => Componente<Carmen>(jugador),
+            3 => Componente<Lola>(jugador),
+            _ => Componente<Adela>(jugador)
+        };
+        GameObject controladorSuelo = Objeto("ControladorSuelo", x, -1f);
+        controladorSuelo.transform.parent = jugador.transform;
+        GameObject controladorTecho = Objeto("ControladorTecho", x, 1.1f);
+        controladorTecho.transform.parent = jugador.transform;
+        Engine.Set(movimiento, "velocidadRebote", new Vector2(5f, 5f));
+        Engine.Set(movimiento, "velocidadPersonaje", 250f);
+        Engine.Set(movimiento, "suavizadoMovimiento", 0.05f);
+        Engine.Set(movimiento, "fuerzaSalto", 8f);
+        Engine.Set(movimiento, "queEsSuelo", (LayerMask)(1 << CapaSuelo));
+        Engine.Set(movimiento, "controladorSuelo", controladorSuelo.transform);
+        Engine.Set(movimiento, "dimensionesCaja", new Vector3(0.6f, 0.1f, 0f));
+        Engine.Set(movimiento, "saltosExtra", 1);
+        Engine.Set(movimiento, "controladorTecho", controladorTecho.transform);
+        Engine.Set(movimiento, "radioTecho", 0.2f);
+        Engine.Set(movimiento, "colisionadorAgachado", agachado);
+        Engine.Set(movimiento, "velocidadRalentizada", 2f);
+        Engine.Set(movimiento, "velMovBase", 250f);
+        Engine.Set(movimiento, "velBoost", 400f);
+        Engine.Set(movimiento, "duracionBoost", 1f);
+        if (numero == 2 || numero == 3)
+        {
+            Engine.Set(movimiento, "fuerzaNado", numero == 2 ? 500f : 10f);
+        }
+        if (numero == 1)
+        {
+            Energia<CombateJugador4>();
+        }
+        else if (numero == 2)
+        {
+            Energia<CombateJugador2>();
+        }
+        else if (numero == 3)
+        {
+            Energia<CombateJugador3>();
+        }
+        else if (numero == 4)
+        {
+            Energia<CombateJugador>();
+        }
+
+        GameObject registro = Objeto("PuntosDeControl");
+        MonoBehaviour controlador = numero switch
+        {
+            2 => registro.AddComponent<ControladorPuntosDeControl2>(),
+            3 => registro.AddComponent<ControladorPuntosDeControl3>(),
+            4 => registro.AddComponent<ControladorPuntosDeControl>(),
+            _ => registro.AddComponent<ControladorPuntosDeControl4>()
+        };
+        Engine.Set(controlador, "puntosDeControl", puntos);
+    }
+
+    protected T Energia<T>() where T : MonoBehaviour, new()
+    {
+        T energia = Componente<T>(jugador);
+        Engine.Set(energia, "maximoEnergia", 100f);
+        Engine.Set(energia, "tiempoPerdidaControl", 0.5f);
+        Engine.Set(energia, "barraEnergia", barra.GetComponent<BarraEnergia>());
+        return energia;
     }
 }
