@@ -96,7 +96,15 @@ namespace UnityEngine
             Vector3 change = current - target;
             Vector3 temp = (currentVelocity + change * omega) * Time.deltaTime;
             currentVelocity = (currentVelocity - temp * omega) * decay;
-            return target + (change + temp) * decay;
+            Vector3 output = target + (change + temp) * decay;
+            Vector3 ahead = output - target;
+            if (-change.x * ahead.x - change.y * ahead.y - change.z * ahead.z > 0f)
+            {
+                // Never past the target.
+                currentVelocity = zero;
+                return target;
+            }
+            return output;
         }
 
         public override bool Equals(object o) => o is Vector3 v && this == v;

@@ -19,6 +19,8 @@ public abstract class Prueba
     protected Slider barra;
     protected AudioSource audio;
     protected Camera camara;
+    protected MonoBehaviour movimiento;
+    protected MonoBehaviour energia;
 
     protected Prueba()
     {
@@ -126,7 +128,7 @@ public abstract class Prueba
         agachado = Caja(jugador, 0.8f, 1f, false, 0.5f);
         jugador.AddComponent<Animator>();
         jugador.AddComponent<SpriteRenderer>();
-        MonoBehaviour movimiento = numero switch
+        movimiento = numero switch
         {
             0 => Componente<PersonajesBase>(jugador),
             1 => Componente<Adela1>(jugador),
@@ -187,10 +189,11 @@ public abstract class Prueba
 
     protected T Energia<T>() where T : MonoBehaviour, new()
     {
-        T energia = Componente<T>(jugador);
-        Engine.Set(energia, "maximoEnergia", 100f);
-        Engine.Set(energia, "tiempoPerdidaControl", 0.5f);
-        Engine.Set(energia, "barraEnergia", barra.GetComponent<BarraEnergia>());
-        return energia;
+        T combate = Componente<T>(jugador);
+        Engine.Set(combate, "maximoEnergia", 100f);
+        Engine.Set(combate, "tiempoPerdidaControl", 0.5f);
+        Engine.Set(combate, "barraEnergia", barra.GetComponent<BarraEnergia>());
+        energia = combate;
+        return combate;
     }
 }
