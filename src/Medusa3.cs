@@ -42,7 +42,7 @@ public class Medusa3 : MonoBehaviour
         // Verificar si la medusa ha comenzado a ser visible
         if (Camera.current == mainCamera)
         {
-            ControladorSonido2.Instance.EjecutarSonido(Sonido, false);
+            ControladorSonido3.Instance.EjecutarSonido(Sonido);
         }
     }
 

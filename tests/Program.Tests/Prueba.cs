@@ -21,6 +21,8 @@ public abstract class Prueba
     protected Camera camara;
     protected MonoBehaviour movimiento;
     protected MonoBehaviour energia;
+    private Transform controladorSuelo;
+    private Transform controladorTecho;
 
     protected Prueba()
     {
@@ -45,13 +47,15 @@ public abstract class Prueba
         return caja;
     }
 
+    protected static T Componente<T>(GameObject objeto) where T : MonoBehaviour, new() => (T)Componente(objeto, typeof(T));
+
     /// <summary>
     /// Agrega el componente con cada clip de sonido lleno con un clip del mismo nombre que el campo.
     /// </summary>
-    protected static T Componente<T>(GameObject objeto) where T : MonoBehaviour, new()
+    protected static MonoBehaviour Componente(GameObject objeto, System.Type tipo)
     {
-        T componente = objeto.AddComponent<T>();
-        foreach (FieldInfo campo in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+        MonoBehaviour componente = (MonoBehaviour)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(tipo).Invoke(objeto, null);
+        foreach (FieldInfo campo in tipo.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
         {
             if (campo.FieldType == typeof(AudioClip))
             {
@@ -136,25 +140,11 @@ public abstract class Prueba
             3 => Componente<Lola>(jugador),
             _ => Componente<Adela>(jugador)
         };
-        GameObject controladorSuelo = Objeto("ControladorSuelo", x, -1f);
-        controladorSuelo.transform.parent = jugador.transform;
-        GameObject controladorTecho = Objeto("ControladorTecho", x, 1.1f);
-        controladorTecho.transform.parent = jugador.transform;
-        Engine.Set(movimiento, "velocidadRebote", new Vector2(5f, 5f));
-        Engine.Set(movimiento, "velocidadPersonaje", 250f);
-        Engine.Set(movimiento, "suavizadoMovimiento", 0.05f);
-        Engine.Set(movimiento, "fuerzaSalto", 8f);
-        Engine.Set(movimiento, "queEsSuelo", (LayerMask)(1 << CapaSuelo));
-        Engine.Set(movimiento, "controladorSuelo", controladorSuelo.transform);
-        Engine.Set(movimiento, "dimensionesCaja", new Vector3(0.6f, 0.1f, 0f));
-        Engine.Set(movimiento, "saltosExtra", 1);
-        Engine.Set(movimiento, "controladorTecho", controladorTecho.transform);
-        Engine.Set(movimiento, "radioTecho", 0.2f);
-        Engine.Set(movimiento, "colisionadorAgachado", agachado);
-        Engine.Set(movimiento, "velocidadRalentizada", 2f);
-        Engine.Set(movimiento, "velMovBase", 250f);
-        Engine.Set(movimiento, "velBoost", 400f);
-        Engine.Set(movimiento, "duracionBoost", 1f);
+        controladorSuelo = Objeto("ControladorSuelo", x, -1f).transform;
+        controladorSuelo.parent = jugador.transform;
+        controladorTecho = Objeto("ControladorTecho", x, 1.1f).transform;
+        controladorTecho.parent = jugador.transform;
+        Configurar(movimiento);
         if (numero == 2 || numero == 3)
         {
             Engine.Set(movimiento, "fuerzaNado", numero == 2 ? 500f : 10f);
@@ -185,6 +175,25 @@ public abstract class Prueba
             _ => registro.AddComponent<ControladorPuntosDeControl4>()
         };
         Engine.Set(controlador, "puntosDeControl", puntos);
+    }
+
+    protected void Configurar(MonoBehaviour movimiento)
+    {
+        Engine.Set(movimiento, "velocidadRebote", new Vector2(5f, 5f));
+        Engine.Set(movimiento, "velocidadPersonaje", 250f);
+        Engine.Set(movimiento, "suavizadoMovimiento", 0.05f);
+        Engine.Set(movimiento, "fuerzaSalto", 8f);
+        Engine.Set(movimiento, "queEsSuelo", (LayerMask)(1 << CapaSuelo));
+        Engine.Set(movimiento, "controladorSuelo", controladorSuelo);
+        Engine.Set(movimiento, "dimensionesCaja", new Vector3(0.6f, 0.1f, 0f));
+        Engine.Set(movimiento, "saltosExtra", 1);
+        Engine.Set(movimiento, "controladorTecho", controladorTecho);
+        Engine.Set(movimiento, "radioTecho", 0.2f);
+        Engine.Set(movimiento, "colisionadorAgachado", agachado);
+        Engine.Set(movimiento, "velocidadRalentizada", 2f);
+        Engine.Set(movimiento, "velMovBase", 250f);
+        Engine.Set(movimiento, "velBoost", 400f);
+        Engine.Set(movimiento, "duracionBoost", 1f);
     }
 
     protected T Energia<T>() where T : MonoBehaviour, new()
