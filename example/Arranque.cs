@@ -52,7 +52,7 @@ public static class Arranque
             if (Escena() == "Nivel1")
             {
                 Rigidbody2D cuerpo = adela.GetComponent<Rigidbody2D>();
-                Console.WriteLine($"Nivel1 posicion=({adela.transform.position.x:0.00}, {adela.transform.position.y:0.00}) velocidad=({cuerpo.velocity.x:0.00}, {cuerpo.velocity.y:0.00}) energia={energia.energia:0} muestras={adela.bacterias} puntaje={textoPuntaje.text} tiempo={textoTimer.text}");
+                Console.WriteLine($"Nivel1 posicion=({Numero(adela.transform.position.x)}, {Numero(adela.transform.position.y)}) velocidad=({Numero(cuerpo.velocity.x)}, {Numero(cuerpo.velocity.y)}) energia={energia.energia:0} muestras={adela.bacterias} puntaje={textoPuntaje.text} tiempo={textoTimer.text}");
             }
         }
 
@@ -65,6 +65,8 @@ public static class Arranque
     }
 
     private static string Escena() => SceneManager.GetActiveScene().name;
+
+    private static string Numero(float valor) => (Math.Round(valor, 2) + 0.0).ToString("0.00");
 
     private static void ArmarEscena(Scene escena)
     {

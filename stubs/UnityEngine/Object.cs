@@ -7,7 +7,7 @@ namespace UnityEngine
     public class Object
     {
         public string name;
-        internal readonly long id = ++Engine.lastId;
+        internal long id = ++Engine.lastId;
 
         internal virtual bool IsDestroyed => false;
 
@@ -139,7 +139,12 @@ namespace UnityEngine
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
 
-        internal virtual Component Clone() => (Component)MemberwiseClone();
+        internal virtual Component Clone()
+        {
+            Component clone = (Component)MemberwiseClone();
+            clone.id = ++Engine.lastId;
+            return clone;
+        }
     }
 
     public class Behaviour : Component
@@ -158,7 +163,7 @@ namespace UnityEngine
 
         internal override Component Clone()
         {
-            MonoBehaviour clone = (MonoBehaviour)MemberwiseClone();
+            MonoBehaviour clone = (MonoBehaviour)base.Clone();
             clone.awake = false;
             clone.started = false;
             return clone;

@@ -104,18 +104,7 @@ public abstract class Prueba
         GameObject objetoCamara = Objeto("Main Camera", x, 2f, "MainCamera");
         camara = objetoCamara.AddComponent<Camera>();
         audio = objetoCamara.AddComponent<AudioSource>();
-        if (numero == 2)
-        {
-            Componente<ControladorSonido2>(objetoCamara);
-        }
-        else if (numero == 3)
-        {
-            Componente<ControladorSonido3>(objetoCamara);
-        }
-        else
-        {
-            Componente<ControladorSonido>(objetoCamara);
-        }
+        Componente(objetoCamara, numero == 2 ? typeof(ControladorSonido2) : numero == 3 ? typeof(ControladorSonido3) : typeof(ControladorSonido));
 
         GameObject objetoBarra = Objeto("Barra");
         barra = objetoBarra.AddComponent<Slider>();
@@ -149,21 +138,9 @@ public abstract class Prueba
         {
             Engine.Set(movimiento, "fuerzaNado", numero == 2 ? 500f : 10f);
         }
-        if (numero == 1)
+        if (numero > 0)
         {
-            Energia<CombateJugador4>();
-        }
-        else if (numero == 2)
-        {
-            Energia<CombateJugador2>();
-        }
-        else if (numero == 3)
-        {
-            Energia<CombateJugador3>();
-        }
-        else if (numero == 4)
-        {
-            Energia<CombateJugador>();
+            Energia(numero == 1 ? typeof(CombateJugador4) : numero == 2 ? typeof(CombateJugador2) : numero == 3 ? typeof(CombateJugador3) : typeof(CombateJugador));
         }
 
         GameObject registro = Objeto("PuntosDeControl");
@@ -196,9 +173,9 @@ public abstract class Prueba
         Engine.Set(movimiento, "duracionBoost", 1f);
     }
 
-    protected T Energia<T>() where T : MonoBehaviour, new()
+    protected MonoBehaviour Energia(System.Type tipo)
     {
-        T combate = Componente<T>(jugador);
+        MonoBehaviour combate = Componente(jugador, tipo);
         Engine.Set(combate, "maximoEnergia", 100f);
         Engine.Set(combate, "tiempoPerdidaControl", 0.5f);
         Engine.Set(combate, "barraEnergia", barra.GetComponent<BarraEnergia>());

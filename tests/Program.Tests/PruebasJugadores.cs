@@ -104,7 +104,7 @@ public class PruebasJugadores : Prueba
     public void LaEnergiaBajaSubeHastaElMaximoRebotaParpadeaYMuere(int numero, bool vida)
     {
         Nivel(numero);
-        dynamic combate = vida ? Energia<Vida>() : energia;
+        dynamic combate = vida ? Energia(typeof(Vida)) : energia;
         bool parpadea = numero == 2 || numero == 3;
         Engine.Step(60);
 

@@ -86,7 +86,7 @@ public class PruebasPeligros : Prueba
         Nivel(1, 5f);
         PersonajesBase personaje = Componente<PersonajesBase>(jugador);
         Configurar(personaje);
-        Energia<Vida>();
+        Energia(typeof(Vida));
         GameObject molde = Objeto("Viento");
         molde.SetActive(false);
         Caja(molde, 1f, 0.4f);
