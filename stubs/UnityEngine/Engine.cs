@@ -24,13 +24,6 @@ namespace UnityEngine
             public string method;
             public double at;
             public long frame = Engine.frame;
-
-            public Call(MonoBehaviour owner, string method, double at)
-            {
-                this.owner = owner;
-                this.method = method;
-                this.at = at;
-            }
         }
 
         internal static long lastId;
@@ -80,7 +73,7 @@ namespace UnityEngine
                 FieldInfo info = type.GetField(field, AnyMember);
                 if (info != null)
                 {
-                    info.SetValue(component, Convert(value, info.FieldType));
+                    info.SetValue(component, value);
                     return;
                 }
             }
@@ -108,17 +101,6 @@ namespace UnityEngine
             SceneManager.Reset();
             Application.quitRequested = false;
             Random.generator = new System.Random(0);
-        }
-
-        private static object Convert(object value, Type type)
-        {
-            if (value == null || type.IsInstanceOfType(value))
-            {
-                return value;
-            }
-            MethodInfo implicitOperator = type.GetMethods().Concat(value.GetType().GetMethods())
-                .FirstOrDefault(m => m.Name == "op_Implicit" && m.ReturnType == type && m.GetParameters()[0].ParameterType == value.GetType());
-            return implicitOperator != null ? implicitOperator.Invoke(null, new[] { value }) : System.Convert.ChangeType(value, type);
         }
 
         private static void Frame()
