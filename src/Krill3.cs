@@ -30,6 +30,10 @@ public class Krill3 : MonoBehaviour
 
     void OnBecameVisible()
     {
+        if (Camera.current == mainCamera)
+        {
+            ControladorSonido3.Instance.EjecutarSonido(krill);
+        }
     }
 
     void Update()

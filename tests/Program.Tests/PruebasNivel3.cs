@@ -36,4 +36,17 @@ public class PruebasNivel3 : Prueba
         Assert.InRange(nueva.transform.position.y, 2.5f, 4f);
         Assert.True(Sono("Sonido"));
     }
+
+    [Fact]
+    public void ElKrillDelNivel3SuenaAlVerloLaCamara()
+    {
+        Nivel(3);
+        GameObject krill = Objeto("Krill", 4f, 2f);
+        krill.AddComponent<SpriteRenderer>();
+        Componente<Krill3>(krill);
+
+        Engine.Step(3);
+
+        Assert.Single(audio.played, c => c.name == "krill");
+    }
 }
