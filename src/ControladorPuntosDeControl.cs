@@ -13,12 +13,7 @@ public class ControladorPuntosDeControl : MonoBehaviour
     private void Awake()
     {
         Instance = this;
-        // On a fresh component the index is 0, so this branch reads PlayerPrefs only when
-        // puntosDeControl is empty.
-        if (indexPuntosControl >= puntosDeControl.Length)
-        {
-            indexPuntosControl = PlayerPrefs.GetInt("puntosIndex", 0);
-        }
+        indexPuntosControl = PlayerPrefs.GetInt("puntosIndex", 0);
 
         // This keeps the index inside the array; with an empty array the upper bound is -1 and the
         // index becomes -1.

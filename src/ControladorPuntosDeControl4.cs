@@ -16,12 +16,7 @@ public class ControladorPuntosDeControl4 : MonoBehaviour
     {
         Instance = this;
 
-        // indexPuntosControl is 0 in a fresh Awake, so the saved index is read only when the array
-        // is empty.
-        if (indexPuntosControl >= puntosDeControl.Length) 
-        {
-            indexPuntosControl = PlayerPrefs.GetInt("puntosIndex", 0);
-        }
+        indexPuntosControl = PlayerPrefs.GetInt("puntosIndex", 0);
 
         // With an empty array the clamp range is 0 to -1 and gives -1, so the move and position
         // lookups are skipped.

@@ -42,9 +42,7 @@ public class ControladorSonido : MonoBehaviour
             }
             else
             {
-                // One-shots overlay the current clip, but loop is turned off, so a looping clip
-                // stops repeating.
-                audioSource.loop = false;
+                // One-shots overlay the current clip and leave a looping clip looping.
                 audioSource.PlayOneShot(clip);
             }
         }

@@ -40,9 +40,7 @@ public class ControladorSonido2 : MonoBehaviour
             else
             {
                 
-                // PlayOneShot lets one-shots overlap; turning off loop also stops a looping clip
-                // from repeating after it ends.
-                audioSource.loop = false;
+                // PlayOneShot lets one-shots overlap and leaves a looping clip looping.
                 audioSource.PlayOneShot(clip);
             }
         }

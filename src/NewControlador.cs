@@ -13,15 +13,13 @@ public class NewControlador : MonoBehaviour
     private void Awake()
     {
         Instance = this;
-        // The index is still 0 here, so this reset runs only when the array is empty.
+        // With no saved key this reads 0; a saved value past the array end starts over at 0.
+        indexPuntosControl = PlayerPrefs.GetInt("puntosIndex");
         if (indexPuntosControl >= puntosDeControl.Length)
         {
             PlayerPrefs.SetInt("puntosIndex", 0);
             indexPuntosControl = 0;
         }
-        // With no saved key this reads 0; a saved value past the array end leaves the player
-        // unmoved.
-        indexPuntosControl = PlayerPrefs.GetInt("puntosIndex");
         MoverJugadorAlUltimoPuntoDeControl();
     }
 
@@ -31,9 +29,8 @@ public class NewControlador : MonoBehaviour
         {
             if (puntosDeControl[i] == puntoControl && i > indexPuntosControl)
             {
-                // Only PlayerPrefs is updated, so a second checkpoint in the same session compares
-                // against the index loaded at start.
                 PlayerPrefs.SetInt("puntosIndex", i);
+                indexPuntosControl = i;
             }
         }
     }

@@ -12,7 +12,7 @@ public class introduccion : MonoBehaviour
     public float tiempo1;
     public float tiempo2;
     public float tiempo3;
-    public int indiceObjetoActual = 1;
+    public int indiceObjetoActual = 0;
     public string nombreEscena;
 
     private void Start()
@@ -30,6 +30,7 @@ public class introduccion : MonoBehaviour
     }
     void Siguiente(int indice)
     {
+        CancelInvoke();
         indiceObjetoActual++;
         if(indice == 0)
         {
@@ -49,8 +50,6 @@ public class introduccion : MonoBehaviour
         indiceObjetoActual = 1;
         objetos[0].SetActive(false);
         objetos[1].SetActive(true);
-        // The timed move to panel 2 is still queued when the key skips ahead, so it can fire a
-        // second time.
         Invoke("ActivarObjeto2",tiempo2);
     }
 

@@ -161,6 +161,8 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) => Engine.invokes.Add(new Engine.Call { owner = this, method = methodName, at = Engine.time + time });
 
+        public void CancelInvoke() => Engine.invokes.RemoveAll(call => call.owner == this);
+
         internal override Component Clone()
         {
             MonoBehaviour clone = (MonoBehaviour)base.Clone();

@@ -175,6 +175,8 @@ public class PruebasEscenas : Prueba
         Assert.True(audio.loop && audio.isPlaying);
         sonido.ReproducirMusicaDeFondo();
         Assert.Equal("musicaFondo", audio.clip.name);
+        sonido.EjecutarSonido(new AudioClip("paso"));
+        Assert.True(audio.loop);
         sonido.DetenerMusicaDeFondo();
         Assert.False(audio.isPlaying);
         int tocados = audio.played.Count;
@@ -184,6 +186,7 @@ public class PruebasEscenas : Prueba
         sonido2.EjecutarSonido(new AudioClip("krill"));
         sonido2.EjecutarSonido(new AudioClip("bonus"), true);
         Assert.Equal(new[] { "krill", "bonus" }, audio2.played.ConvertAll(c => c.name));
+        sonido2.EjecutarSonido(new AudioClip("algas"));
         Assert.True(audio2.loop);
 
         Assert.Equal("a", reproductor.audioSource.clip.name);

@@ -115,9 +115,15 @@ public class PruebasMenus : Prueba
     public void UnaTeclaAdelantaLaIntroduccion()
     {
         GameObject[] paneles = Introduccion();
+        GameObject.Find("Introduccion").GetComponent<introduccion>().tiempo2 = 3f;
         Engine.Step();
 
         Tocar(KeyCode.Return);
+        Assert.False(paneles[0].activeSelf);
+        Assert.True(paneles[1].activeSelf);
+        Tocar(KeyCode.Return);
+        Engine.Step(60);
+        Assert.False(paneles[1].activeSelf);
         Assert.True(paneles[2].activeSelf);
 
         Tocar(KeyCode.Space);

@@ -342,7 +342,7 @@ public class PruebasPeligros : Prueba
         Engine.Step();
 
         Assert.Equal("Nivel", Escena);
-        Assert.Equal(new Vector3(numero == 2 ? -1f : -2f, 0f, 0f), jugador.transform.position);
+        Assert.Equal(new Vector3(numero == 2 ? -1f : 2f, 0f, 0f), jugador.transform.position);
         Assert.Equal(new Vector3(numero == 2 ? 2f : 0f, 0f, 0f), marca.transform.position);
     }
 
@@ -378,5 +378,22 @@ public class PruebasPeligros : Prueba
         Engine.Step();
 
         Assert.Equal(new Vector3(7f, 1f, 0f), corredor.transform.position);
+    }
+
+    [Fact]
+    public void NewControladorDescartaElIndiceDeOtroNivelYNoRetrocede()
+    {
+        PlayerPrefs.SetInt("puntosIndex", 5);
+        GameObject corredor = Objeto("Jugador", 0f, 0f, "Player");
+        GameObject[] puntos = { Objeto("A", 3f), Objeto("B", 5f), Objeto("C", 7f) };
+        NewControlador controlador = Objeto("Controlador").AddComponent<NewControlador>();
+        Engine.Set(controlador, "puntosDeControl", puntos);
+
+        Engine.Step();
+        Assert.Equal(new Vector3(3f, 0f, 0f), corredor.transform.position);
+
+        controlador.UltimoPuntoControl(puntos[2]);
+        controlador.UltimoPuntoControl(puntos[1]);
+        Assert.Equal(2, PlayerPrefs.GetInt("puntosIndex"));
     }
 }
