@@ -157,7 +157,7 @@ public class Adela : MonoBehaviour
         }
 
         // During a boost the speed is velBoost and duracionBoost counts down. At zero the base
-        // speed returns and duracionBoost is refilled to 8 seconds.
+        // speed returns and duracionBoost is refilled to the inspector value.
         if (boostActivado)
         {
             velocidadPersonaje = velBoost;
@@ -169,7 +169,7 @@ public class Adela : MonoBehaviour
             boostActivado = false;
             estaCorriendo = false;
             velocidadPersonaje = velMovBase;
-            duracionBoost = 8f;
+            duracionBoost = tiempoActualSprint;
         }
 
     }

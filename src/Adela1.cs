@@ -186,8 +186,6 @@ public class Adela1 : MonoBehaviour
             // Boost de velocidad, cambia la velocidad actual a la del boost
             velocidadPersonaje = velBoost;
             estaCorriendo = true;
-            // duracionBoost is used as a countdown and reset to 8, so the inspector value applies
-            // only to the first boost.
             duracionBoost -= Time.deltaTime;
         }
 
@@ -196,8 +194,7 @@ public class Adela1 : MonoBehaviour
             boostActivado = false;
             estaCorriendo = false;
             velocidadPersonaje = velMovBase;
-            // After the first boost, every later boost lasts 8 seconds.
-            duracionBoost = 8f;
+            duracionBoost = tiempoActualSprint;
         }
     }
 

@@ -182,8 +182,7 @@ public class Carmen : MonoBehaviour
         
         }
 
-        // Always zero, so the Frenar trigger below never fires.
-        float direccionAnterior = 0;
+        float direccionAnterior = movimientoHorizontal;
         input2.x = Input.GetAxisRaw("Horizontal");
         input2.y = Input.GetAxisRaw("Vertical");
         movimientoHorizontal = input2.x * velocidadPersonaje;
@@ -219,9 +218,7 @@ public class Carmen : MonoBehaviour
             boostActivado = false;
             estaCorriendo = false;
             velocidadPersonaje = velMovBase;
-            // The countdown resets to 8 seconds, not to the inspector value, so later boosts last
-            // 8 s.
-            duracionBoost = 8f;
+            duracionBoost = tiempoActualSprint;
         }
 
         

@@ -16,6 +16,7 @@ public class CombateJugador : MonoBehaviour
     [SerializeField] private BarraEnergia barraEnergia;
     private Adela adela;
     private Animator anim;
+    private bool muerto;
 
     [Header("sonidos")]
     [SerializeField] private AudioClip SonidoTomardanio;
@@ -97,8 +98,9 @@ public class CombateJugador : MonoBehaviour
 
     //Para ver cuando la vida es 0
     private void CheckEnergia() {
-        // Zero or below starts the death sequence.
-        if (energia <= 0) {
+        // Zero or below starts the death sequence, once.
+        if (energia <= 0 && !muerto) {
+            muerto = true;
             StartCoroutine(MuertePersonaje());
         }
     }

@@ -15,6 +15,7 @@ public class CombateJugador2 : MonoBehaviour
     private bool perdiendoControl;
     private SpriteRenderer spriteRenderer;
     private bool titilando;
+    private bool muerto;
 
     private float titileoDuration = 3f;
     private float titileoInterval = 0.2f;
@@ -151,9 +152,9 @@ public class CombateJugador2 : MonoBehaviour
 
     private void CheckEnergia()
     {
-        // Each damage at zero or below starts another death coroutine.
-        if (energia <= 0)
+        if (energia <= 0 && !muerto)
         {
+            muerto = true;
             StartCoroutine(MuertePersonaje());
         }
 

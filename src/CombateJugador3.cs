@@ -19,6 +19,7 @@ public class CombateJugador3 : MonoBehaviour
     private float titileoDuration = 3f;
     private float titileoInterval = 0.2f;
     private bool titilando;
+    private bool muerto;
 
     [Header("FX Sonidos")]
     [SerializeField] private AudioClip daño;
@@ -124,10 +125,9 @@ public class CombateJugador3 : MonoBehaviour
     }
     private void CheckEnergia()
     {
-        // Each hit at zero or less starts another death coroutine, since nothing marks the player
-        // as dead.
-        if (energia <= 0)
+        if (energia <= 0 && !muerto)
         {
+            muerto = true;
             StartCoroutine(MuertePersonaje());
         }
     }

@@ -13,6 +13,7 @@ public class CombateJugador4 : MonoBehaviour
         [SerializeField] private BarraEnergia barraEnergia;
         private Adela1 adela;
         private Animator anim;
+        private bool muerto;
         [Header("sonidos")]
         [SerializeField] private AudioClip SonidoTomardanio;
         [SerializeField] private AudioClip SonidoPerdio;
@@ -99,10 +100,9 @@ public class CombateJugador4 : MonoBehaviour
 
       void CheckEnergia()
       {
-        // A second hit at zero or below starts another death coroutine, because nothing marks
-        // death as already started.
-        if (energia <= 0)
+        if (energia <= 0 && !muerto)
         {
+          muerto = true;
           StartCoroutine(MuertePersonaje());
         }
       }

@@ -183,9 +183,7 @@ public class Lola : MonoBehaviour
         }
 
         float velocidadHorizontalAnterior;
-        // The previous value is always 0 here, so the Frenar trigger below never fires in this
-        // class.
-        velocidadHorizontalAnterior = 0f;
+        velocidadHorizontalAnterior = movimientoHorizontal;
         input2.x = Input.GetAxisRaw("Horizontal");
         input2.y = Input.GetAxisRaw("Vertical");
         // When boost is on, velocidadPersonaje holds velBoost, so the speed read here is the
@@ -213,8 +211,6 @@ public class Lola : MonoBehaviour
             // Boost de velocidad, cambia la velocidad actual a la del boost
             velocidadPersonaje = velBoost;
             estaCorriendo = true;
-            // duracionBoost counts down in place, so the inspector value only matters for the
-            // first boost; every later boost lasts 8 seconds.
             duracionBoost -= Time.deltaTime;
         }
 
@@ -225,7 +221,7 @@ public class Lola : MonoBehaviour
             velocidadPersonaje = velMovBase;
             // If velMovBase is left at 0 in the inspector, the character cannot walk after the
             // first boost ends.
-            duracionBoost = 8f;
+            duracionBoost = tiempoActualSprint;
         }
     }
 

@@ -166,8 +166,8 @@ public class PersonajesBase : MonoBehaviour
         {
             anim.SetTrigger("Frenar");
         }
-        // The boost counts duracionBoost down itself; at zero it resets to 8 s for the next
-        // activation, not to the inspector value.
+        // The boost counts duracionBoost down itself; at zero it resets to the inspector value for
+        // the next activation.
         if (boostActivado) 
         {
          velocidadPersonaje = velBoost;
@@ -180,7 +180,7 @@ public class PersonajesBase : MonoBehaviour
             boostActivado = false;
             estaCorriendo = false;
             velocidadPersonaje = velMovBase;
-            duracionBoost = 8.0f;
+            duracionBoost = tiempoActualSprint;
         }
     }
     private void FixedUpdate()

@@ -13,6 +13,7 @@ public class Vida : MonoBehaviour
       [SerializeField] private BarraEnergia barraEnergia;
       private Adela1 adela1;
       private Animator anim;
+      private bool muerto;
 
       void Start()
       {
@@ -72,9 +73,9 @@ public class Vida : MonoBehaviour
 
       void CheckEnergia()
       {
-        // Each further hit at zero or below starts another death coroutine.
-        if (energia <= 0)
+        if (energia <= 0 && !muerto)
         {
+          muerto = true;
           StartCoroutine(MuertePersonaje());
         }
       }
