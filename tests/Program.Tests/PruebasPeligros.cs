@@ -368,29 +368,19 @@ public class PruebasPeligros : Prueba
         Assert.Equal(new Vector3(4f, 0f, 0f), jugador.transform.position);
     }
 
-    [Fact]
-    public void NewControladorColocaAlJugadorEnElPuntoGuardadoAlCargar()
+    [Theory]
+    [InlineData(1, 5f)]
+    [InlineData(5, 3f)]
+    public void NewControladorColocaAlJugadorEnElPuntoGuardadoAlCargar(int guardado, float x)
     {
-        PlayerPrefs.SetInt("puntosIndex", 1);
-        GameObject corredor = Objeto("Jugador", 0f, 0f, "Player");
-        Engine.Set(Objeto("Controlador").AddComponent<NewControlador>(), "puntosDeControl", new[] { Objeto("A", 3f), Objeto("B", 7f, 1f) });
-
-        Engine.Step();
-
-        Assert.Equal(new Vector3(7f, 1f, 0f), corredor.transform.position);
-    }
-
-    [Fact]
-    public void NewControladorDescartaElIndiceDeOtroNivelYNoRetrocede()
-    {
-        PlayerPrefs.SetInt("puntosIndex", 5);
+        PlayerPrefs.SetInt("puntosIndex", guardado);
         GameObject corredor = Objeto("Jugador", 0f, 0f, "Player");
         GameObject[] puntos = { Objeto("A", 3f), Objeto("B", 5f), Objeto("C", 7f) };
         NewControlador controlador = Objeto("Controlador").AddComponent<NewControlador>();
         Engine.Set(controlador, "puntosDeControl", puntos);
 
         Engine.Step();
-        Assert.Equal(new Vector3(3f, 0f, 0f), corredor.transform.position);
+        Assert.Equal(new Vector3(x, 0f, 0f), corredor.transform.position);
 
         controlador.UltimoPuntoControl(puntos[2]);
         controlador.UltimoPuntoControl(puntos[1]);
