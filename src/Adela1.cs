@@ -40,7 +40,7 @@ public class Adela1 : MonoBehaviour
     [SerializeField] private int saltosExtraRestantes;
     [SerializeField] private int saltosExtra;
     private Vector3 ultimaPosicionSegura;
-    [Header("Animacion")] private Animator anim4;
+    [Header("Animacion")] private Animator anim;
     [Header("Ralentizado")]
     public float velocidadRalentizada;
     public bool estaRalentizado = false;
@@ -88,7 +88,7 @@ public class Adela1 : MonoBehaviour
     {
         bacterias = 0;
         rig = GetComponent<Rigidbody2D>();
-        anim4 = GetComponent<Animator>();
+        anim = GetComponent<Animator>();
         spritePersonaje = GetComponent<SpriteRenderer>();
         xInicial = this.transform.position.x;
         yInicial = this.transform.position.y;
@@ -98,8 +98,8 @@ public class Adela1 : MonoBehaviour
     void Update()
     {
         enSuelo = Physics2D.OverlapBox(controladorSuelo.position, dimensionesCaja, 0f, queEsSuelo);
-        anim4.SetBool("enSuelo", enSuelo);
-        anim4.SetBool("Agachar", estabaAgachado);
+        anim.SetBool("enSuelo", enSuelo);
+        anim.SetBool("Agachar", estabaAgachado);
 
         if (sePuedeMover || boostActivado)
         {
@@ -164,21 +164,21 @@ public class Adela1 : MonoBehaviour
         float velocidadHorizontalAnterior = movimientoHorizontal;
         input.x = Input.GetAxisRaw("Horizontal");
         input.y = Input.GetAxisRaw("Vertical");
-        anim4.SetFloat("VelocidadY", rig.velocity.y);
+        anim.SetFloat("VelocidadY", rig.velocity.y);
         movimientoHorizontal = input.x * velocidadPersonaje;
 
         if (!boostActivado)
         {
-            anim4.SetFloat("camina", Mathf.Abs(movimientoHorizontal));
-            anim4.SetBool("boostActivado", false);
+            anim.SetFloat("camina", Mathf.Abs(movimientoHorizontal));
+            anim.SetBool("boostActivado", false);
         }
         else if (boostActivado)
         {
-            anim4.SetBool("boostActivado", true);
+            anim.SetBool("boostActivado", true);
         }
         if (velocidadHorizontalAnterior != 0 && movimientoHorizontal == 0) // Se basa en la velocidad del personaje cuando deja de moverse
         {
-            anim4.SetTrigger("Frenar");
+            anim.SetTrigger("Frenar");
         }
         //Booster de velocidad del sprint
         if (boostActivado)

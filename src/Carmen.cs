@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class Carmen : MonoBehaviour
 {
-    private Rigidbody2D rig2;
+    private Rigidbody2D rig;
 
     SpriteRenderer spritePersonaje;
     [SerializeField] private float vida, maximoVida;
@@ -36,7 +36,7 @@ public class Carmen : MonoBehaviour
     private Vector3 ultimaPosicionSegura;
 
     [Header("Animacion")]
-    private Animator anim2;
+    private Animator anim;
 
     [Header("Ralentizado")]
     public float velocidadRalentizada;
@@ -87,8 +87,8 @@ public class Carmen : MonoBehaviour
     void Start()
     {
         bacterias = 0;
-        rig2 = GetComponent<Rigidbody2D>(); 
-        anim2 = GetComponent<Animator>();
+        rig = GetComponent<Rigidbody2D>(); 
+        anim = GetComponent<Animator>();
         spritePersonaje = GetComponent<SpriteRenderer>();
 
         xInicial = transform.position.x;
@@ -102,8 +102,8 @@ public class Carmen : MonoBehaviour
         // drawn in OnDrawGizmos.
         enSuelo = Physics2D.OverlapBox(controladorSuelo.position, dimensionesCaja, 0f, queEsSuelo);
 
-        anim2.SetBool("enSuelo", enSuelo);
-        anim2.SetBool("Agachar", estabaAgachado);
+        anim.SetBool("enSuelo", enSuelo);
+        anim.SetBool("Agachar", estabaAgachado);
 
         // An active boost lets the player move even while sePuedeMover is false after a hit.
         if(sePuedeMover || boostActivado)
@@ -142,10 +142,10 @@ public class Carmen : MonoBehaviour
         {
             if (!enSuelo)
             {
-                rig2.velocity = new Vector2(rig2.velocity.x, 0f);
-                rig2.AddForce(new Vector2(0f, -fuerzaNado), ForceMode2D.Force);
+                rig.velocity = new Vector2(rig.velocity.x, 0f);
+                rig.AddForce(new Vector2(0f, -fuerzaNado), ForceMode2D.Force);
                 // Drag stays at 10 after the dive; nothing here sets it back.
-                rig2.drag = 10f;
+                rig.drag = 10f;
                 ControladorSonido2.Instance.EjecutarSonido(sonidoSalto, false);
 
             }
@@ -188,21 +188,21 @@ public class Carmen : MonoBehaviour
         movimientoHorizontal = input2.x * velocidadPersonaje;
         if (!boostActivado)
         {
-            anim2.SetFloat("camina", Mathf.Abs(movimientoHorizontal));
-            anim2.SetBool("boostActivado", false);
+            anim.SetFloat("camina", Mathf.Abs(movimientoHorizontal));
+            anim.SetBool("boostActivado", false);
         }
         else if (boostActivado)
         {
-            anim2.SetBool("boostActivado", true);
+            anim.SetBool("boostActivado", true);
         }
 
         if (direccionAnterior != 0f && movimientoHorizontal == 0)
         {
-            anim2.SetTrigger("Frenar");
+            anim.SetTrigger("Frenar");
         }
 
         float direccionActual = movimientoHorizontal;
-        anim2.SetFloat("VelocidadY2", rig2.velocity.y);
+        anim.SetFloat("VelocidadY2", rig.velocity.y);
 
          // While the boost is on, duracionBoost counts down each frame and velocidadPersonaje
          // holds velBoost.
@@ -238,8 +238,8 @@ public class Carmen : MonoBehaviour
         }
         
         // SmoothDamp keeps the vertical speed and eases only the horizontal one toward mover.
-        Vector3 velocidadObjetivo = new Vector2(mover, rig2.velocity.y);
-        rig2.velocity = Vector3.SmoothDamp(rig2.velocity, velocidadObjetivo, ref velocidad, suavizadoMovimiento);
+        Vector3 velocidadObjetivo = new Vector2(mover, rig.velocity.y);
+        rig.velocity = Vector3.SmoothDamp(rig.velocity, velocidadObjetivo, ref velocidad, suavizadoMovimiento);
         
         if (mover > 0 && !mirandoDerecha)
         {
@@ -256,12 +256,12 @@ public class Carmen : MonoBehaviour
         // velocidadPersonaje.
         if (estaCorriendo)
         {
-            velocidadObjetivo = new Vector2(mover * velBoost, rig2.velocity.y);
+            velocidadObjetivo = new Vector2(mover * velBoost, rig.velocity.y);
             
         }
         else
         {
-            velocidadObjetivo = new Vector2(mover * velocidadPersonaje, rig2.velocity.y);
+            velocidadObjetivo = new Vector2(mover * velocidadPersonaje, rig.velocity.y);
         }
 
         
@@ -369,9 +369,9 @@ public class Carmen : MonoBehaviour
 
     void Salto()
     {
-        rig2.velocity = new Vector2(rig2.velocity.x, 0f);
-        rig2.AddForce(new Vector2(0f, fuerzaNado), ForceMode2D.Force);
-        rig2.drag = 10f;
+        rig.velocity = new Vector2(rig.velocity.x, 0f);
+        rig.AddForce(new Vector2(0f, fuerzaNado), ForceMode2D.Force);
+        rig.drag = 10f;
         ControladorSonido2.Instance.EjecutarSonido(sonidoSalto, false);
         
         salto = false;
@@ -379,9 +379,9 @@ public class Carmen : MonoBehaviour
 
     void Bajar()
     {
-        rig2.velocity = new Vector2(rig2.velocity.x, 0f);
-        rig2.AddForce(new Vector2(0f, -fuerzaNado), ForceMode2D.Force);
-        rig2.drag = 10f;
+        rig.velocity = new Vector2(rig.velocity.x, 0f);
+        rig.AddForce(new Vector2(0f, -fuerzaNado), ForceMode2D.Force);
+        rig.drag = 10f;
         bajar = false;
     }
 
@@ -396,16 +396,16 @@ public class Carmen : MonoBehaviour
     {
         // The bounce goes against the x of the given vector, scaled by velocidadRebote.x; y is
         // set, not added.
-        rig2.velocity = new Vector2(-velocidadRebote.x * puntoGolpe.x, velocidadRebote.y);
+        rig.velocity = new Vector2(-velocidadRebote.x * puntoGolpe.x, velocidadRebote.y);
     }
     
     public void desaceleracion()
     {
-        Vector2 posicion = rig2.position;
+        Vector2 posicion = rig.position;
         float input = Input.GetAxisRaw("Horizontal");
         // Sets the horizontal speed straight from raw input each frame, overriding the smoothed
         // speed from Mover.
-        rig2.velocity = new Vector2(input* velocidadRalentizada, rig2.velocity.y);
+        rig.velocity = new Vector2(input* velocidadRalentizada, rig.velocity.y);
         
     }
 

@@ -11,7 +11,7 @@ public class CombateJugador2 : MonoBehaviour
     [SerializeField] private float tiempoPerdidaControl;
     [SerializeField] private BarraEnergia barraEnergia;
     private Carmen carmen;
-    private Animator anim2;
+    private Animator anim;
     private bool perdiendoControl;
     private SpriteRenderer spriteRenderer;
     private bool titilando;
@@ -28,7 +28,7 @@ public class CombateJugador2 : MonoBehaviour
     void Start()
     {
         carmen = GetComponent<Carmen>();
-        anim2 = GetComponent<Animator>();
+        anim = GetComponent<Animator>();
 
         energia = maximoEnergia;
         barraEnergia.InicializarBarraVida(energia);
@@ -47,7 +47,7 @@ public class CombateJugador2 : MonoBehaviour
 
             if (energia < maximoEnergia)
             {
-                anim2.SetTrigger("Golpe");
+                anim.SetTrigger("Golpe");
             }
 
             CheckEnergia();
@@ -64,7 +64,7 @@ public class CombateJugador2 : MonoBehaviour
 
             if (energia < maximoEnergia)
             {
-                anim2.SetTrigger("Golpe");
+                anim.SetTrigger("Golpe");
             }
 
             CheckEnergia();
@@ -80,7 +80,7 @@ public class CombateJugador2 : MonoBehaviour
 
             if(energia < maximoEnergia)
             {
-                anim2.SetTrigger("Golpe");
+                anim.SetTrigger("Golpe");
             }
 
             // Bounce and loss of control only come with this damage type.
@@ -100,7 +100,7 @@ public class CombateJugador2 : MonoBehaviour
         // Plays the hit animation even when healing, whenever energy is still under the maximum.
         if (energia < maximoEnergia)
         {
-            anim2.SetTrigger("Golpe");
+            anim.SetTrigger("Golpe");
         }
 
         // The bar is updated before clamping, so it can show more than the maximum for one update.
@@ -162,7 +162,7 @@ public class CombateJugador2 : MonoBehaviour
 
     private IEnumerator MuertePersonaje()
     {
-        anim2.SetTrigger("Murio");
+        anim.SetTrigger("Murio");
         ControladorSonido2.Instance.EjecutarSonido(murio, false);
 
         yield return new WaitForSeconds(2f); 

@@ -13,7 +13,7 @@ public class CombateJugador3 : MonoBehaviour
     [SerializeField] private BarraEnergia barraEnergia;
     private Lola lola;
 
-    private Animator anim2;
+    private Animator anim;
     private bool perdiendoControl = false;
     private SpriteRenderer spriteRenderer;
     private float titileoDuration = 3f;
@@ -29,7 +29,7 @@ public class CombateJugador3 : MonoBehaviour
     void Start()
     {
         lola = GetComponent<Lola>();
-        anim2 = GetComponent<Animator>();
+        anim = GetComponent<Animator>();
         // Energy always starts full, whatever value is serialized for energia.
         energia = maximoEnergia;
         barraEnergia.InicializarBarraVida(energia);
@@ -44,7 +44,7 @@ public class CombateJugador3 : MonoBehaviour
         {
             energia -= danio;
             barraEnergia.CambiarVidaActual(energia);
-            anim2.SetTrigger("Golpe");
+            anim.SetTrigger("Golpe");
             CheckEnergia();
             ControladorSonido3.Instance.EjecutarSonido(daño);
         }
@@ -55,7 +55,7 @@ public class CombateJugador3 : MonoBehaviour
         {
             energia -= danio;
             barraEnergia.CambiarVidaActual(energia);
-            anim2.SetTrigger("Golpe");
+            anim.SetTrigger("Golpe");
             CheckEnergia();
             ControladorSonido3.Instance.EjecutarSonido(daño);
         }
@@ -66,7 +66,7 @@ public class CombateJugador3 : MonoBehaviour
         if (!titilando)
         {
             energia -= danio;
-            anim2.SetTrigger("Golpe");
+            anim.SetTrigger("Golpe");
             lola.Rebote(posicion);
             // The blink started by PerderControl is what makes hits ignored for the next
             // titileoDuration seconds.
@@ -80,7 +80,7 @@ public class CombateJugador3 : MonoBehaviour
     public void Curar(float curacion)
     {
         energia += curacion;
-        anim2.SetTrigger("Golpe");
+        anim.SetTrigger("Golpe");
         // The bar is updated before the clamp, so it can briefly show more than maximoEnergia.
         barraEnergia.CambiarVidaActual(energia);
         if(energia > maximoEnergia)
@@ -134,7 +134,7 @@ public class CombateJugador3 : MonoBehaviour
 
     private IEnumerator MuertePersonaje()
     {
-        anim2.SetTrigger("Murio");
+        anim.SetTrigger("Murio");
         ControladorSonido3.Instance.EjecutarSonido(murio);
         yield return new WaitForSeconds(2f);
         // Lola.Perdio is called after Destroy; the destroyed object finishes this frame, so the

@@ -10,7 +10,7 @@ using TMPro;
 /// </summary>
 public class Lola : MonoBehaviour
 {
-    private Rigidbody2D rig3;
+    private Rigidbody2D rig;
     private SpriteRenderer spritePersonaje;
 
     [SerializeField] private float vida;
@@ -36,7 +36,7 @@ public class Lola : MonoBehaviour
     [SerializeField] private int saltosExtraRestantes;
     [SerializeField] private int saltosExtra;
     private Vector3 ultimaPosicionSegura;
-    [Header("Animacion")] private Animator anim3;
+    [Header("Animacion")] private Animator anim;
     [Header("Ralentizado")]
     public float velocidadRalentizada;
     public bool estaRalentizado = false;
@@ -83,8 +83,8 @@ public class Lola : MonoBehaviour
     void Start()
     {
         bacterias = 0;
-        rig3 = GetComponent<Rigidbody2D>();
-        anim3 = GetComponent<Animator>();
+        rig = GetComponent<Rigidbody2D>();
+        anim = GetComponent<Animator>();
         spritePersonaje = GetComponent<SpriteRenderer>();
         xInicial = this.transform.position.x;
         yInicial = this.transform.position.y;
@@ -97,8 +97,8 @@ public class Lola : MonoBehaviour
         // safe-position save all use this frame's value.
         enSuelo = Physics2D.OverlapBox(controladorSuelo.position, dimensionesCaja, 0f, queEsSuelo);
 
-        anim3.SetBool("enSuelo", enSuelo);
-        anim3.SetBool("Agachar", estabaAgachado);
+        anim.SetBool("enSuelo", enSuelo);
+        anim.SetBool("Agachar", estabaAgachado);
 
 
         if (sePuedeMover || boostActivado)
@@ -144,11 +144,11 @@ public class Lola : MonoBehaviour
             {
                 // Zeroing vertical speed before the downward impulse makes every dive the same
                 // strength whatever the current fall speed.
-                rig3.velocity = new Vector2(rig3.velocity.x, 0f);
-                rig3.AddForce(new Vector2(0, -fuerzaNado), ForceMode2D.Impulse);
+                rig.velocity = new Vector2(rig.velocity.x, 0f);
+                rig.AddForce(new Vector2(0, -fuerzaNado), ForceMode2D.Impulse);
                 // Drag 10 is set here and in Salto and Bajar, and nothing in this class resets it,
                 // so once the first stroke happens the body keeps high damping.
-                rig3.drag = 10f;
+                rig.drag = 10f;
                 ControladorSonido3.Instance.EjecutarSonido(sonidoSalto);
             }
         }
@@ -192,18 +192,18 @@ public class Lola : MonoBehaviour
 
         if (!boostActivado)
         {
-            anim3.SetFloat("camina", Mathf.Abs(movimientoHorizontal));
-            anim3.SetBool("boostActivado", false);
+            anim.SetFloat("camina", Mathf.Abs(movimientoHorizontal));
+            anim.SetBool("boostActivado", false);
         }
         else if (boostActivado)
         {
-            anim3.SetBool("boostActivado", true);
+            anim.SetBool("boostActivado", true);
         }
         if (velocidadHorizontalAnterior != 0 && movimientoHorizontal == 0) // Se basa en la velocidad del personaje cuando deja de moverse
         {
-            anim3.SetTrigger("Frenar");
+            anim.SetTrigger("Frenar");
         }
-        anim3.SetFloat("VelocidadY2", rig3.velocity.y);
+        anim.SetFloat("VelocidadY2", rig.velocity.y);
 
          // Que se puede utilizar el boost si el sprint se encuentra activado        
         if (boostActivado)
@@ -237,10 +237,10 @@ public class Lola : MonoBehaviour
             mover = 0;
         }
 
-        Vector3 velocidadObjetivo = new Vector2(mover, rig3.velocity.y);
+        Vector3 velocidadObjetivo = new Vector2(mover, rig.velocity.y);
         // SmoothDamp takes velocidad by ref as its stored rate of change; it must stay a field so
         // the smoothing carries over between frames.
-        rig3.velocity = Vector3.SmoothDamp(rig3.velocity, velocidadObjetivo, ref velocidad, suavizadoMovimiento);
+        rig.velocity = Vector3.SmoothDamp(rig.velocity, velocidadObjetivo, ref velocidad, suavizadoMovimiento);
 
         if (mover > 0 && !mirandoDerecha)
         {
@@ -254,11 +254,11 @@ public class Lola : MonoBehaviour
 
         if (estaCorriendo)
         {
-            velocidadObjetivo = new Vector2(mover * velBoost, rig3.velocity.y);
+            velocidadObjetivo = new Vector2(mover * velBoost, rig.velocity.y);
         }
         else
         {
-            velocidadObjetivo = new Vector2(mover * velocidadPersonaje, rig3.velocity.y);
+            velocidadObjetivo = new Vector2(mover * velocidadPersonaje, rig.velocity.y);
         }
 
         if (salto)
@@ -364,9 +364,9 @@ public class Lola : MonoBehaviour
 
     private void Salto()
     {
-        rig3.velocity = new Vector2(rig3.velocity.x, 0f);
-        rig3.AddForce(new Vector2(0, fuerzaNado), ForceMode2D.Impulse);
-        rig3.drag = 10f;
+        rig.velocity = new Vector2(rig.velocity.x, 0f);
+        rig.AddForce(new Vector2(0, fuerzaNado), ForceMode2D.Impulse);
+        rig.drag = 10f;
         ControladorSonido3.Instance.EjecutarSonido(sonidoSalto);
         salto = false;
 
@@ -374,9 +374,9 @@ public class Lola : MonoBehaviour
 
     private void Bajar()
     {
-        rig3.velocity = new Vector2(rig3.velocity.x, 0f);
-        rig3.AddForce(new Vector2(0, -fuerzaNado), ForceMode2D.Impulse);
-        rig3.drag = 10f;
+        rig.velocity = new Vector2(rig.velocity.x, 0f);
+        rig.AddForce(new Vector2(0, -fuerzaNado), ForceMode2D.Impulse);
+        rig.drag = 10f;
         bajar = false;
     }
 
@@ -389,7 +389,7 @@ public class Lola : MonoBehaviour
     {
         // The horizontal bounce is the opposite of the hit direction's x; for puntoGolpe.x = 1 and
         // velocidadRebote (5, 8) the result is (-5, 8).
-        rig3.velocity = new Vector2 (-velocidadRebote.x * puntoGolpe.x, velocidadRebote.y);
+        rig.velocity = new Vector2 (-velocidadRebote.x * puntoGolpe.x, velocidadRebote.y);
     }
 
     /// <summary>
@@ -398,11 +398,11 @@ public class Lola : MonoBehaviour
     /// </summary>
     public void desaceleracion()
     {
-        Vector2 posicion = rig3.position;
+        Vector2 posicion = rig.position;
         float movimiento = Input.GetAxisRaw("Horizontal");
 
         // Ajustar la velocidad del personaje según la velocidadRalentizada
-        rig3.velocity = new Vector2(movimiento * velocidadRalentizada, rig3.velocity.y);
+        rig.velocity = new Vector2(movimiento * velocidadRalentizada, rig.velocity.y);
 
     }
 
