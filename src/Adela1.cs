@@ -379,7 +379,7 @@ public class Adela1 : MonoBehaviour
     private void CaidaAlVacio()
     {
         // The character moves to the last registered checkpoint; velocity is left as it was.
-        Vector3 posicionBacteria = ControladorPuntosDeControl4.Instance.GetUltimoPuntoControlPosition();
-        transform.position = posicionBacteria;
+        Vector3 ultimoPuntoControl = ControladorPuntosDeControl4.Instance.GetUltimoPuntoControlPosition();
+        transform.position = ultimoPuntoControl;
     }
 }

@@ -182,7 +182,7 @@ public class Carmen : MonoBehaviour
         
         }
 
-        float direccionAnterior = movimientoHorizontal;
+        float movimientoAnteriorHorizontal = movimientoHorizontal;
         input2.x = Input.GetAxisRaw("Horizontal");
         input2.y = Input.GetAxisRaw("Vertical");
         movimientoHorizontal = input2.x * velocidadPersonaje;
@@ -196,7 +196,7 @@ public class Carmen : MonoBehaviour
             anim.SetBool("boostActivado", true);
         }
 
-        if (direccionAnterior != 0f && movimientoHorizontal == 0)
+        if (movimientoAnteriorHorizontal != 0f && movimientoHorizontal == 0)
         {
             anim.SetTrigger("Frenar");
         }

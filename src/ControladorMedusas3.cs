@@ -70,7 +70,7 @@ public class ControladorMedusas3 : MonoBehaviour
         }
     }
 
-    private void OcultarViento()
+    private void OcultarMedusa()
     {
         medusas[contadorMedusas].SetActive(false);
     }

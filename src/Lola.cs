@@ -438,10 +438,10 @@ public class Lola : MonoBehaviour
 
     private void CaidaAlVacio()
     {
-        Vector3 posicionBacteria = ultimaPosicionSegura;
+        Vector3 posicionReaparicion = ultimaPosicionSegura;
         // The respawn point is 6 units left of the last grounded position, which keeps it back
         // from the edge that was fallen off.
-        posicionBacteria.x -= 6f;
-        transform.position = posicionBacteria;
+        posicionReaparicion.x -= 6f;
+        transform.position = posicionReaparicion;
     }
 }

@@ -142,7 +142,7 @@ public class PersonajesBase : MonoBehaviour
             }
         }
 
-        float ultimaPosicionMovimientoHorizontal = movimientoHorizontal;
+        float movimientoAnteriorHorizontal = movimientoHorizontal;
 
         input.x = Input.GetAxisRaw("Horizontal");
         input.y = Input.GetAxisRaw("Vertical");
@@ -162,7 +162,7 @@ public class PersonajesBase : MonoBehaviour
         }
         
         // "Frenar" fires only on the frame horizontal input drops from non-zero to exactly zero.
-        if(ultimaPosicionMovimientoHorizontal != 0 && movimientoHorizontal.Equals(0f))
+        if(movimientoAnteriorHorizontal != 0 && movimientoHorizontal.Equals(0f))
         {
             anim.SetTrigger("Frenar");
         }
@@ -317,7 +317,7 @@ public class PersonajesBase : MonoBehaviour
 
     private void CaidaAlVacio()
     {
-        Vector3 ultimaPosicionSegura = ControladorPuntosDeControl4.Instance.GetUltimoPuntoControlPosition();
-        transform.position = ultimaPosicionSegura;
+        Vector3 ultimoPuntoControl = ControladorPuntosDeControl4.Instance.GetUltimoPuntoControlPosition();
+        transform.position = ultimoPuntoControl;
     }
 } 
