@@ -336,8 +336,6 @@ public class Adela : MonoBehaviour
     //Desacelera cuando el personaje esta en el petroleo
     public void Desaceleracion()
     {
-        Vector2 posicionInicial = rig.position;
-
         float input = Input.GetAxisRaw("Horizontal");
         // Raw horizontal input times velocidadRalentizada, with vertical velocity untouched.
         rig.velocity = new Vector2(input * velocidadRalentizada, rig.velocity.y);

@@ -338,7 +338,6 @@ public class Adela1 : MonoBehaviour
    
     public void Desaceleracion()
     {
-        Vector2 posicion = rig.position;
         float movimiento = Input.GetAxisRaw("Horizontal");
 
         // Ajustar la velocidad del personaje según la velocidadRalentizada

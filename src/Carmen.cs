@@ -201,7 +201,6 @@ public class Carmen : MonoBehaviour
             anim.SetTrigger("Frenar");
         }
 
-        float direccionActual = movimientoHorizontal;
         anim.SetFloat("VelocidadY2", rig.velocity.y);
 
          // While the boost is on, duracionBoost counts down each frame and velocidadPersonaje
@@ -401,7 +400,6 @@ public class Carmen : MonoBehaviour
     
     public void desaceleracion()
     {
-        Vector2 posicion = rig.position;
         float input = Input.GetAxisRaw("Horizontal");
         // Sets the horizontal speed straight from raw input each frame, overriding the smoothed
         // speed from Mover.

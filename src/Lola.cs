@@ -182,8 +182,7 @@ public class Lola : MonoBehaviour
             }
         }
 
-        float velocidadHorizontalAnterior;
-        velocidadHorizontalAnterior = movimientoHorizontal;
+        float velocidadHorizontalAnterior = movimientoHorizontal;
         input2.x = Input.GetAxisRaw("Horizontal");
         input2.y = Input.GetAxisRaw("Vertical");
         // When boost is on, velocidadPersonaje holds velBoost, so the speed read here is the
@@ -398,7 +397,6 @@ public class Lola : MonoBehaviour
     /// </summary>
     public void desaceleracion()
     {
-        Vector2 posicion = rig.position;
         float movimiento = Input.GetAxisRaw("Horizontal");
 
         // Ajustar la velocidad del personaje según la velocidadRalentizada

@@ -152,8 +152,7 @@ public class PersonajesBase : MonoBehaviour
         
         if (!boostActivado)
         {
-            float movHorizontalPorAnimacion = Mathf.Abs(movimientoHorizontal);
-            anim.SetFloat("camina", movHorizontalPorAnimacion);
+            anim.SetFloat("camina", Mathf.Abs(movimientoHorizontal));
             anim.SetBool("boostActivado", false);
         }
         else if(boostActivado)
@@ -280,7 +279,6 @@ public class PersonajesBase : MonoBehaviour
 
     public void desaceleracion()
     {
-        Vector2 ubicacion = rig.position;
         float movimientoHorizontalRal = Input.GetAxisRaw("Horizontal");
         rig.velocity = new Vector2(movimientoHorizontalRal * velocidadRalentizada, rig.velocity.y);
     }
