@@ -7,7 +7,7 @@ public class Bacteria : MonoBehaviour
     
     [Header("Animación")] // variable para animaciones 
     public Animator animatorRecogeBacteria;
-    private bool recolectada = false; // Nuevo flag para bloquear múltiples recolecciones
+    private bool recolectada = false; // Flag para bloquear múltiples recolecciones
     private void OnTriggerEnter2D(Collider2D colisionBacteria)
     {
         // The flag blocks a second collection if the trigger fires again before the deferred

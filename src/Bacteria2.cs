@@ -6,7 +6,7 @@ public class Bacteria2 : MonoBehaviour
     
     [Header("Animación")] // variable para animaciones 
     public Animator animatorRecogeBacteria2;
-    private bool recolectada = false; // Nuevo flag para bloquear múltiples recolecciones
+    private bool recolectada = false; // Flag para bloquear múltiples recolecciones
     private void OnTriggerEnter2D(Collider2D colisionBacteria)
     {
         if (recolectada){

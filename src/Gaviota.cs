@@ -8,7 +8,7 @@ public class Gaviota : MonoBehaviour
 
     void Start()
     {
-        // Guardar la posici¨®n inicial del objeto
+        // Guardar la posición inicial del objeto
         startPosition = transform.position;
     }
 
@@ -20,7 +20,7 @@ public class Gaviota : MonoBehaviour
         // loops its flight.
         if (transform.position.x < -1600f)
         {
-            // Restablecer la posici¨®n del objeto a su posici¨®n inicial
+            // Restablecer la posición del objeto a su posición inicial
             transform.position = startPosition;
         }
     }

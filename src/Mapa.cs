@@ -25,10 +25,10 @@ public class Mapa : MonoBehaviour
 
     void UpdateMapAnimation()
     {
-        // Calcula la posici¨®n relativa del jugador entre los puntos de inicio y fin
+        // Calcula la posición relativa del jugador entre los puntos de inicio y fin
         float playerRelativeX = Mathf.InverseLerp(startPoint.x, endPoint.x, player.position.x);
 
-        // Calcula el ¨ªndice del frame basado en la posici¨®n relativa del jugador
+        // Calcula el índice del frame basado en la posición relativa del jugador
         int frameIndex = Mathf.FloorToInt(playerRelativeX * mapFrames.Length);
         frameIndex = Mathf.Clamp(frameIndex, 0, mapFrames.Length - 1);
 

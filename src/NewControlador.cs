@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Same checkpoint logic as ControladorPuntosDeControl, but the index is read only from
-/// PlayerPrefs.
+/// Same checkpoint logic as ControladorPuntosDeControl, but a saved index past the array starts
+/// over at 0 instead of being clamped.
 /// </summary>
 public class NewControlador : MonoBehaviour
 {

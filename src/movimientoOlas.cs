@@ -6,11 +6,11 @@ public class movimientoOlas : MonoBehaviour
     public Renderer imagen2;
     public Renderer imagen3;
     
-    public float velocidadMovimiento = 0.1f; // Puedes ajustar la velocidad seg¨²n tus necesidades
+    public float velocidadMovimiento = 0.1f; // Puedes ajustar la velocidad según tus necesidades
 
     void Update()
     {
-        // C¨¢lculo del desplazamiento basado en el tiempo y la velocidad
+        // Cálculo del desplazamiento basado en el tiempo y la velocidad
         float offsetX = Time.time * velocidadMovimiento * 0.35f;
         float offsetY = Time.time * velocidadMovimiento * 0.8f;
 
